@@ -40,7 +40,7 @@ public class MemberListTests
         string[] ids = { Site.Member("gone1", 8), Site.Member("gone2", 8), Site.Member("gone3", 8), Site.Member("kept", 8) };
         foreach (string id in ids)
         {
-            Site.Sql($"insert into DB_Memberadd (memberid) values ({id}); insert into DB_account (memberid) values ({id}); insert into DB_Msg (memberid) values ({id}); insert into DB_car (memberid, flag) values ({id}, 1); insert into DB_order (memberid, flag) values ({id}, 1); insert into DB_Accountuser (memberid) values ({id});");
+            Site.Sql($"insert into DB_Memberadd (memberid) values ({id}); insert into DB_account (memberid) values ({id}); insert into DB_Msg (memberid, msgtypeid) values ({id}, 0); insert into DB_car (memberid, flag) values ({id}, 1); insert into DB_order (memberid, flag) values ({id}, 1); insert into DB_Accountuser (memberid, pay) values ({id}, 1);");
         }
         Site site = Site.Admin();
         site.Get("member.aspx?mid=" + ids[0] + "&action=del");

@@ -57,7 +57,7 @@ public class ScoreAndRankTests
         Assert.Equal("platinum|100|200|90|1|0", Site.Sql($"select rank, score1, score2, score3, isshow, ismember from DB_Memberank where rankid={next}"));
         Assert.Equal("501|30\n502|45.5", Site.Sql($"select productid, price from DB_Memberprice where rankid={next} and productid in ('501', '502')"));
         site.Get("member_rank_add.aspx?rankid=" + next);
-        site.Click("ImageButton1", ("rank", "diamond"), ("score1", "100"), ("score2", "200"), ("score3", "90"), ("ismember", "on"));
+        site.Click("ImageButton1", ("rank", "diamond"), ("isshow", null), ("ismember", "on"));
         Assert.Equal("diamond|100|200|90|0|1", Site.Sql($"select rank, score1, score2, score3, isshow, ismember from DB_Memberank where rankid={next}"));
     }
 }

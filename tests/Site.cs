@@ -30,14 +30,32 @@ public class Site
         path = page.StartsWith("/") ? page : "/priretra/member/" + page;
         return Html = client.GetStringAsync(path).Result;
     }
+    // Posts the form back as a browser would: every field with its current value, the given ones changed.
     public string Post(params (string name, string value)[] fields)
     {
-        var form = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]+\" value=\"([^\"]*)\"")
-            .Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+        var form = new List<KeyValuePair<string, string>>();
+        foreach (Match input in Regex.Matches(Html, "<input [^>]*>"))
+        {
+            string type = Attribute(input.Value, "type"), name = Attribute(input.Value, "name");
+            if (name != null && (type == "hidden" || type == "text" || type == "password" || type == "checkbox" && input.Value.Contains("checked")))
+                form.Add(new(name, type == "checkbox" ? "on" : Attribute(input.Value, "value") ?? ""));
+        }
+        foreach (Match select in Regex.Matches(Html, "<select name=\"([^\"]+)\".*?</select>", RegexOptions.Singleline))
+        {
+            Match option = Regex.Match(select.Value, "<option selected[^>]*>");
+            form.Add(new(select.Groups[1].Value, Attribute(option.Success ? option.Value : Regex.Match(select.Value, "<option[^>]*>").Value, "value") ?? ""));
+        }
+        foreach (Match area in Regex.Matches(Html, "<textarea name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+            form.Add(new(area.Groups[1].Value, WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'))));
         form.RemoveAll(f => fields.Any(g => g.name == f.Key));
-        form.AddRange(fields.Select(f => new KeyValuePair<string, string>(f.name, f.value)));
+        form.AddRange(fields.Where(f => f.value != null).Select(f => new KeyValuePair<string, string>(f.name, f.value)));
         HttpResponseMessage response = client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
         return Html = response.Content.ReadAsStringAsync().Result;
+    }
+    static string Attribute(string tag, string name)
+    {
+        Match match = Regex.Match(tag, " " + name + "=\"([^\"]*)\"");
+        return match.Success ? WebUtility.HtmlDecode(match.Groups[1].Value) : null;
     }
     public string Click(string button, params (string, string)[] fields)
     {
