@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-// Drives the site that test.sh serves as a browser would: GET a page, then post it back with its hidden fields.
+// Drives the site that test.sh serves as a browser would: GET a page, then post its form back.
 public class Site
 {
     readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
