@@ -49,22 +49,22 @@ public partial class priretra_member_account_log_add : System.Web.UI.Page
             if (add3.Value.ToString()=="1")
             {
                 jscore = "-" + kscore1.Value.ToString();
-                 if (Convert.ToInt16(this.score1) - Convert.ToInt16(kscore1.Value) < 0)
+                 if (Convert.ToInt32(this.score1) - Convert.ToInt32(kscore1.Value) < 0)
                  {
                      score1 = "0";
                  }
                  else
                  {
-                     score1 = (Convert.ToInt16(this.score1) - Convert.ToInt16(kscore1.Value)) + "";
+                     score1 = (Convert.ToInt32(this.score1) - Convert.ToInt32(kscore1.Value)) + "";
                  }
 
-                 if (Convert.ToInt16(this.score3) - Convert.ToInt16(kscore1.Value) < 0)
+                 if (Convert.ToInt32(this.score3) - Convert.ToInt32(kscore1.Value) < 0)
                  {
                      score3 = "0";
                  }
                  else
                  {
-                     score3 = (Convert.ToInt16(this.score3) - Convert.ToInt16(kscore1.Value)) + "";
+                     score3 = (Convert.ToInt32(this.score3) - Convert.ToInt32(kscore1.Value)) + "";
                  }
 
               
@@ -73,8 +73,8 @@ public partial class priretra_member_account_log_add : System.Web.UI.Page
             else
             {
                 jscore = "＋" + kscore1.Value.ToString();
-                score1 = (Convert.ToInt16(this.score1) + Convert.ToInt16(kscore1.Value)) + "";
-                score3 = (Convert.ToInt16(this.score3) + Convert.ToInt16(kscore1.Value)) + "";               
+                score1 = (Convert.ToInt32(this.score1) + Convert.ToInt32(kscore1.Value)) + "";
+                score3 = (Convert.ToInt32(this.score3) + Convert.ToInt32(kscore1.Value)) + "";               
 
             }
 

@@ -37,7 +37,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
             }
         }
         
-        if (Request.QueryString["mid"]!=null && Request.QueryString["action"]!=null)
+        if (Request.QueryString["mid"]!=null && Request.QueryString["action"]!=null && Request.QueryString["token"] == (string)Session["Admintoken"])
         {
             if (Request.QueryString["action"].ToString() == "del")
             {
@@ -138,7 +138,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
                     dt = access.GreatDs(Sql).Tables[0];
                     if (dt.Rows.Count>0)
                     {
-                        e.Row.Cells[1].Text = dt.Rows[0]["memberlogin"].ToString();
+                        e.Row.Cells[1].Text = Server.HtmlEncode(dt.Rows[0]["memberlogin"].ToString());
                     }
                     }
 

@@ -17,6 +17,7 @@ public partial class priretra_login : System.Web.UI.Page
         if (dt.Rows.Count > 0)
         {
             Session["Adminlogin"] = dt.Rows[0]["adminname"].ToString();
+            Session["Admintoken"] = Guid.NewGuid().ToString("N");
             Response.Redirect("index.html");
         }
         else

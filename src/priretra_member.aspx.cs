@@ -35,7 +35,7 @@ public partial class priretra_member : System.Web.UI.Page
                 rankid.Items.Add(new ListItem(dr["rank"].ToString(), dr["rankid"].ToString()));
             }
         }
-        if (Request.QueryString["mid"] != null && Request.QueryString["action"] != null)
+        if (Request.QueryString["mid"] != null && Request.QueryString["action"] != null && Request.QueryString["token"] == (string)Session["Admintoken"])
         {
             if (Request.QueryString["action"].ToString() == "del")
             {
@@ -53,6 +53,8 @@ public partial class priretra_member : System.Web.UI.Page
                 sqlstr2 = "DELETE FROM DB_order where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + " and flag=1";
                 access.DoSql(sqlstr2);
                 sqlstr2 = "DELETE FROM DB_accountuser where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
+                access.DoSql(sqlstr2);
+                sqlstr2 = "DELETE FROM DB_Score where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
                 access.DoSql(sqlstr2);
             }
             Response.Write("<script language='javascript'>window.location.href='member.aspx';</script>");

@@ -33,7 +33,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
         mydt = access.GreatDs(sqlstr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
-            total.Text = "<font color='#666666'><strong>当前会员：</strong>" + mydt.Rows[0]["memberlogin"].ToString() + " <strong>总积分：</strong>" + mydt.Rows[0]["score1"].ToString() + "点 <strong>未完成订单占用：</strong>" + mydt.Rows[0]["score2"].ToString() + "点 <strong>有效使用积分：</strong>" + mydt.Rows[0]["score3"].ToString() + " 点</font>";
+            total.Text = "<font color='#666666'><strong>当前会员：</strong>" + Server.HtmlEncode(mydt.Rows[0]["memberlogin"].ToString()) + " <strong>总积分：</strong>" + mydt.Rows[0]["score1"].ToString() + "点 <strong>未完成订单占用：</strong>" + mydt.Rows[0]["score2"].ToString() + "点 <strong>有效使用积分：</strong>" + mydt.Rows[0]["score3"].ToString() + " 点</font>";
 
         }
     }

@@ -36,7 +36,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
                 payment.Items.Add(new ListItem(dr["payname"].ToString(), dr["payid"].ToString()));
             }
         }
-        if (Request.QueryString["aid"] != null && Request.QueryString["action"] != null)
+        if (Request.QueryString["aid"] != null && Request.QueryString["action"] != null && Request.QueryString["token"] == (string)Session["Admintoken"])
         {
             if (Request.QueryString["action"].ToString() == "del")
             {
@@ -146,7 +146,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
                         dt = access.GreatDs(sj).Tables[0];
                         if (dt.Rows.Count > 0)
                         {
-                            e.Row.Cells[1].Text = "<a href=member_account_add.aspx?aid=" + e.Row.Cells[8].Text + ">" + dt.Rows[0]["memberlogin"].ToString() + "</a>";
+                            e.Row.Cells[1].Text = "<a href=member_account_add.aspx?aid=" + e.Row.Cells[8].Text + ">" + Server.HtmlEncode(dt.Rows[0]["memberlogin"].ToString()) + "</a>";
                         }
                     }
                     string sj1 = "select * from DB_Pay where payid=" + e.Row.Cells[5].Text.ToString() + "";

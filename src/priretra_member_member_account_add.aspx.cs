@@ -62,6 +62,12 @@ public partial class priretra_member_member_account_add : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
+        decimal priceValue;
+        if (!decimal.TryParse(price1.Value, out priceValue))
+        {
+            Response.Write("<script language='javascript'>alert('对不起，金额必须是数字！');history.back();</script>");
+            Response.End();
+        }
         string sqlstr = "select * from DB_Member where email='" + re.replace(memberlogin.Value) + "'";
         DataTable mydt = new DataTable();
         mydt = access.GreatDs(sqlstr).Tables[0];
@@ -69,14 +75,14 @@ public partial class priretra_member_member_account_add : System.Web.UI.Page
         {
             if (Request.QueryString["aid"] != null)
             {
-                sqlstr = "update DB_Accountuser set memberid=" + mydt.Rows[0]["memberid"].ToString() + ",price1=" + Convert.ToDecimal(price1.Value) + ",pay=" + int.Parse(pay.SelectedValue) + ",atype='" + re.replace(atype.SelectedValue) + "',usercontent='" + re.replace(usercontent.Text) + "',membercontent='" + re.replace(membercontent.Text) + "',states=" + re.replace(states.SelectedValue) + ",updatetime='" + DateTime.Now + "',username='" + Session["Adminlogin"] + "' where auserid=" + int.Parse(Request.QueryString["aid"]) + "";
+                sqlstr = "update DB_Accountuser set memberid=" + mydt.Rows[0]["memberid"].ToString() + ",price1=" + priceValue + ",pay=" + int.Parse(pay.SelectedValue) + ",atype='" + re.replace(atype.SelectedValue) + "',usercontent='" + re.replace(usercontent.Text) + "',membercontent='" + re.replace(membercontent.Text) + "',states=" + re.replace(states.SelectedValue) + ",updatetime='" + DateTime.Now + "',username='" + Session["Adminlogin"] + "' where auserid=" + int.Parse(Request.QueryString["aid"]) + "";
                 access.DoSql(sqlstr);
                 Response.Write("<script language='javascript'>alert('修改成功！');window.location.href='member_account.aspx';</script>");
                 Response.End();
             }
             else
             {
-                sqlstr = "insert into DB_Accountuser (memberid,price1,pay,atype,usercontent,membercontent,states,updatetime,username) values (" + mydt.Rows[0]["memberid"].ToString() + "," + Convert.ToDecimal(price1.Value) + "," + int.Parse(pay.SelectedValue) + ",'" + re.replace(atype.SelectedValue) + "','" + re.replace(usercontent.Text) + "','" + re.replace(membercontent.Text) + "'," + re.replace(states.SelectedValue) + ",'" + DateTime.Now + "','" + Session["Adminlogin"] + "')";
+                sqlstr = "insert into DB_Accountuser (memberid,price1,pay,atype,usercontent,membercontent,states,updatetime,username) values (" + mydt.Rows[0]["memberid"].ToString() + "," + priceValue + "," + int.Parse(pay.SelectedValue) + ",'" + re.replace(atype.SelectedValue) + "','" + re.replace(usercontent.Text) + "','" + re.replace(membercontent.Text) + "'," + re.replace(states.SelectedValue) + ",'" + DateTime.Now + "','" + Session["Adminlogin"] + "')";
                 access.DoSql(sqlstr);
                 Response.Write("<script language='javascript'>alert('添加成功！');window.location.href='member_account.aspx';</script>");
                 Response.End();

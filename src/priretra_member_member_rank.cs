@@ -28,7 +28,7 @@ public partial class priretra_member_member_rank : System.Web.UI.Page
         string sql = "select * from DB_memberank";
         GridView1.DataSource = access.GreatDs(sql);
         GridView1.DataBind();
-        if (Request.QueryString["rankid"] != null && Request.QueryString["action"] != null)
+        if (Request.QueryString["rankid"] != null && Request.QueryString["action"] != null && Request.QueryString["token"] == (string)Session["Admintoken"])
         {
             int rid;
             int.TryParse(Request.QueryString["rankid"].ToString(), out rid);
@@ -77,19 +77,19 @@ public partial class priretra_member_member_rank : System.Web.UI.Page
                     e.Row.Cells[1].Width = 180;
                     if (e.Row.Cells[5].Text == "True")
                     {
-                        e.Row.Cells[5].Text = "<a href=member_rank.aspx?action=yes&amp;rankid=" + e.Row.Cells[7].Text + "><img src='../images/yes.gif' border='0' /></a>";
+                        e.Row.Cells[5].Text = "<a href=member_rank.aspx?action=yes&amp;rankid=" + e.Row.Cells[7].Text + "&amp;token=" + Session["Admintoken"] + "><img src='../images/yes.gif' border='0' /></a>";
                     }
                     else
                     {
-                        e.Row.Cells[5].Text = "<a href=member_rank.aspx?action=no&amp;rankid=" + e.Row.Cells[7].Text + "><img src='../images/no.gif' border='0' /></a>";
+                        e.Row.Cells[5].Text = "<a href=member_rank.aspx?action=no&amp;rankid=" + e.Row.Cells[7].Text + "&amp;token=" + Session["Admintoken"] + "><img src='../images/no.gif' border='0' /></a>";
                     }
                     if (e.Row.Cells[6].Text == "True")
                     {
-                        e.Row.Cells[6].Text = "<a href=member_rank.aspx?action=yess&amp;rankid=" + e.Row.Cells[7].Text + "><img src='../images/yes.gif' border='0' /></a>";
+                        e.Row.Cells[6].Text = "<a href=member_rank.aspx?action=yess&amp;rankid=" + e.Row.Cells[7].Text + "&amp;token=" + Session["Admintoken"] + "><img src='../images/yes.gif' border='0' /></a>";
                     }
                     else
                     {
-                        e.Row.Cells[6].Text = "<a href=member_rank.aspx?action=noo&amp;rankid=" + e.Row.Cells[7].Text + "><img src='../images/no.gif' border='0' /></a>";
+                        e.Row.Cells[6].Text = "<a href=member_rank.aspx?action=noo&amp;rankid=" + e.Row.Cells[7].Text + "&amp;token=" + Session["Admintoken"] + "><img src='../images/no.gif' border='0' /></a>";
                     }
                     e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=\"" + e.Row.Style["BACKGROUND-COLOR"] + "\"");
                     e.Row.Attributes.Add("onmouseover", "this.style.backgroundColor=\"#efefef\"");

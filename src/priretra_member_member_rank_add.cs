@@ -32,12 +32,15 @@ public partial class priretra_member_member_rank_add : System.Web.UI.Page
             string sj = "select * from DB_memberank where rankid=" + rid + "";
             DataTable dt = new DataTable();
             dt = access.GreatDs(sj).Tables[0];
-            rank.Value = dt.Rows[0]["rank"].ToString();
-            score1.Value = dt.Rows[0]["score1"].ToString();
-            score2.Value = dt.Rows[0]["score2"].ToString();
-            score3.Value = dt.Rows[0]["score3"].ToString();
-            isshow.Checked = Convert.ToBoolean(dt.Rows[0]["isshow"]);
-            ismember.Checked = Convert.ToBoolean(dt.Rows[0]["ismember"]);
+            if (dt.Rows.Count > 0)
+            {
+                rank.Value = dt.Rows[0]["rank"].ToString();
+                score1.Value = dt.Rows[0]["score1"].ToString();
+                score2.Value = dt.Rows[0]["score2"].ToString();
+                score3.Value = dt.Rows[0]["score3"].ToString();
+                isshow.Checked = Convert.ToBoolean(dt.Rows[0]["isshow"]);
+                ismember.Checked = Convert.ToBoolean(dt.Rows[0]["ismember"]);
+            }
         }
         else
         {

@@ -27,7 +27,7 @@ public partial class priretra_member_msg_type : System.Web.UI.Page
         DataSet ds = access.GreatDs(sqlStr);
         DataList1.DataSource = ds;
         DataList1.DataBind();
-        if (Request.QueryString["mid"] != null && Request.QueryString["action"] != null)
+        if (Request.QueryString["mid"] != null && Request.QueryString["action"] != null && Request.QueryString["token"] == (string)Session["Admintoken"])
         {
             if (Request.QueryString["action"].ToString() == "del")
             {

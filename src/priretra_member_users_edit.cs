@@ -72,6 +72,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
                 rankid.Items.Add(new ListItem(dr["rank"].ToString(), dr["rankid"].ToString()));
             }
         }
+        birthdayYear.Items.Add(new ListItem("", ""));
         for (int i = 100; i >= 0; i--)
         {
             int k = DateTime.Today.Year - i;
@@ -93,7 +94,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
         int rankValue;
         int.TryParse(rankid.SelectedValue, out rankValue);
         string sql;
-        sql = "update DB_Member set sex='" + re.replace(sex.SelectedValue) + "',membername='" + re.replace(membername.Value) + "',birthday='" + re.replace(birthdayYear.SelectedValue) + "-" + re.replace(birthdayMonth.SelectedValue) + "-" + re.replace(birthday3.SelectedValue) + "',email='" + re.replace(email.Value) + "',xinprice='" + re.replace(xinprice.Value) + "',rankid=" + rankValue + " where memberid=" + mid + "";
+        sql = "update DB_Member set sex='" + re.replace(sex.SelectedValue) + "',membername='" + re.replace(membername.Value) + "',birthday='" + (birthdayYear.SelectedValue == "" ? "" : re.replace(birthdayYear.SelectedValue) + "-" + re.replace(birthdayMonth.SelectedValue) + "-" + re.replace(birthday3.SelectedValue)) + "',email='" + re.replace(email.Value) + "',xinprice='" + re.replace(xinprice.Value) + "',rankid=" + rankValue + " where memberid=" + mid + "";
         access.DoSql(sql);
         Response.Write("<script language='javascript'>alert('修改成功！');window.location.href='member.aspx';</script>");
         Response.End();

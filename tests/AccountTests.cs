@@ -11,7 +11,7 @@ public class AccountTests
     public void ListShowsNamesFiltersAndDeletes()
     {
         Site.Sql("insert into DB_Pay (payid, payname, flag) values (2, 'bank', 1)");
-        string payer = Site.Member("payer");
+        string payer = Site.Member("payer&co");
         string deposit = Record(payer, 101, 1, "充值", 1);
         Record(payer, 202, 2, "提现", 2);
         Record(Site.Member("otherpayer"), 303, 1, "充值", 0);
@@ -21,8 +21,8 @@ public class AccountTests
         {
             return site.Click("ImageButton1", ("memberlogin", login), ("atype", atype), ("states", states), ("payment", payment));
         }
-        string html = Filter("payer", "", "-1", "0");
-        Assert.Contains(">payer</a>", html);
+        string html = Filter("payer&co", "", "-1", "0");
+        Assert.Contains(">payer&amp;co</a>", html);
         Assert.Contains(">货到付款<", html);
         Assert.Contains(">已完成<", html);
         Assert.Contains(">取消<", html);
@@ -38,9 +38,10 @@ public class AccountTests
         Assert.Contains(">bank<", html);
         Assert.DoesNotContain(">101<", html);
 
-        site.Get("member_account.aspx?aid=" + deposit + "&action=del");
         site.Get("member_account.aspx");
-        Filter("payer", "", "-1", "0");
+        site.Follow("member_account.aspx?aid=" + deposit + "&action=del");
+        site.Get("member_account.aspx");
+        Filter("payer&co", "", "-1", "0");
         site.Click("ImageButton2", (site.Box("202"), "on"));
         Assert.Equal("0", Site.Sql($"select count(*) from DB_Accountuser where memberid={payer}"));
     }
@@ -57,6 +58,9 @@ public class AccountTests
         Assert.Contains("value=\"saver@shop.test\"", site.Get("member_account_add.aspx?aid=" + aid));
         site.Click("ImageButton1", ("price1", "75"), ("atype", "提现"), ("states", "1"));
         Assert.Equal("75|提现|1|1|cash|admin", Site.Sql($"select price1, atype, pay, states, usercontent, username from DB_Accountuser where auserid={aid}"));
+        site.Get("member_account_add.aspx");
+        Assert.Contains("金额必须是数字", site.Click("ImageButton1", ("memberlogin", "saver@shop.test"), ("price1", "")));
+        Assert.Equal("1", Site.Sql($"select count(*) from DB_Accountuser where memberid={id}"));
         site.Get("member_account_add.aspx");
         Assert.Contains("用户不存在", site.Click("ImageButton1", ("memberlogin", "nobody@shop.test"), ("price1", "1")));
         Assert.Equal("0", Site.Sql("select count(*) from DB_Accountuser where price1=1"));

@@ -43,7 +43,9 @@ public class MemberListTests
             Site.Sql($"insert into DB_Memberadd (memberid) values ({id}); insert into DB_account (memberid) values ({id}); insert into DB_Msg (memberid, msgtypeid) values ({id}, 0); insert into DB_car (memberid, flag) values ({id}, 1); insert into DB_order (memberid, flag) values ({id}, 1); insert into DB_Accountuser (memberid, pay) values ({id}, 1);");
         }
         Site site = Site.Admin();
-        site.Get("member.aspx?mid=" + ids[0] + "&action=del");
+        site.Get("member.aspx");
+        site.Click("ImageButton1", ("rankid", "8"));
+        site.Follow("member.aspx?mid=" + ids[0] + "&action=del");
         site.Get("member.aspx");
         site.Click("ImageButton1", ("rankid", "8"));
         site.Click("ImageButton2", (site.Box("gone2"), "on"), (site.Box("gone3"), "on"));

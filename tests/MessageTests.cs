@@ -15,7 +15,7 @@ public class MessageTests
     public void ListShowsSenderTypeAndStateFiltersAndDeletes()
     {
         string question = Type("question"), complaint = Type("complaint");
-        string writer = Site.Member("writer");
+        string writer = Site.Member("writer&co");
         Message(writer, question, "where is my order", 1);
         string slow = Message("0", complaint, "too slow", 0);
         Message("0", complaint, "too late", 0);
@@ -23,7 +23,7 @@ public class MessageTests
         Site site = Site.Admin();
         site.Get("member_msg.aspx");
         string html = site.Click("ImageButton1", ("msg_type", question));
-        Assert.Contains(">writer<", html);
+        Assert.Contains(">writer&amp;co<", html);
         Assert.Contains(">question<", html);
         Assert.Contains(">已回复<", html);
         Assert.DoesNotContain("too slow", html);
@@ -33,7 +33,7 @@ public class MessageTests
         Assert.Contains(">未回复<", html);
         Assert.DoesNotContain("too late", html);
 
-        site.Get("member_msg.aspx?mid=" + slow + "&action=del");
+        site.Follow("member_msg.aspx?mid=" + slow + "&action=del");
         site.Get("member_msg.aspx");
         site.Click("ImageButton1", ("msg_type", complaint));
         site.Click("ImageButton2", (site.Box("too late"), "on"));
@@ -43,11 +43,11 @@ public class MessageTests
     [Fact]
     public void ReplyIsStoredAndMarksTheMessageReplied()
     {
-        string id = Message(Site.Member("asker"), Type("reply"), "can I return it", 0);
+        string id = Message(Site.Member("asker&co"), Type("reply"), "can I return it", 0);
         Site site = Site.Admin();
         string html = site.Get("member_msg_add.aspx?mid=" + id);
-        Assert.Contains(">asker<", html);
-        Assert.Contains(">text of can I return it<", html);
+        Assert.Contains("会员：asker&amp;co ", html);
+        Assert.Contains("内容：text of can I return it<", html);
         site.Post(("replays", "yes, within 7 days"), ("Button2", "回复"));
         Assert.Equal("yes, within 7 days|1", Site.Sql($"select replay, states from DB_Msg where msgid={id}"));
         Assert.Contains("yes, within 7 days</textarea>", site.Get("member_msg_add.aspx?mid=" + id));
@@ -60,7 +60,8 @@ public class MessageTests
         Site site = Site.Admin();
         site.Get("msg_type.aspx");
         site.Click("ImageButton1", ("content_" + renamed, "renamed"), ("text", "new one,new two"));
-        site.Get("msg_type.aspx?mid=" + deleted + "&action=del");
+        site.Get("msg_type.aspx");
+        site.Follow("msg_type.aspx?mid=" + deleted + "&action=del");
         Assert.Equal("renamed\nkept type\nnew one\nnew two", Site.Sql($"select msgtype from DB_Msgtype where msgtypeid >= {renamed} order by msgtypeid"));
     }
 }

@@ -5,10 +5,10 @@ public class ScoreAndRankTests
     [Fact]
     public void ScoreLogShowsTheMembersTotalAndAdjustments()
     {
-        string id = Site.Member("scored");
+        string id = Site.Member("scored&co");
         Site.Sql($"insert into DB_Score (memberid, scorename, scoreprice) values ({id}, 'birthday gift', '＋10')");
         string html = Site.Admin().Get("account_log.aspx?mid=" + id);
-        Assert.Contains("scored <strong>总积分：</strong>10点", html);
+        Assert.Contains("scored&amp;co <strong>总积分：</strong>10点", html);
         Assert.Contains(">birthday gift<", html);
         Assert.Contains("account_log_add.aspx?mid=" + id, html);
     }
@@ -17,14 +17,15 @@ public class ScoreAndRankTests
     public void AdjustingAScoreAddsTakesOffNeverBelowZeroAndLogs()
     {
         string id = Site.Member("adjusted");
+        Site.Sql($"update DB_Member set score1=40000, score3=40000 where memberid={id}");
         Site site = Site.Admin();
         site.Get("account_log_add.aspx?mid=" + id);
         Assert.Contains("account_log.aspx?mid=" + id, site.Click("ImageButton1", ("add3", "0"), ("kscore1", "5"), ("scorename", "bonus")));
-        Assert.Equal("15|15", Site.Sql($"select score1, score3 from DB_Member where memberid={id}"));
+        Assert.Equal("40005|40005", Site.Sql($"select score1, score3 from DB_Member where memberid={id}"));
         site.Get("account_log_add.aspx?mid=" + id);
-        site.Click("ImageButton1", ("add3", "1"), ("kscore1", "100"), ("scorename", "penalty"));
+        site.Click("ImageButton1", ("add3", "1"), ("kscore1", "100000"), ("scorename", "penalty"));
         Assert.Equal("0|0", Site.Sql($"select score1, score3 from DB_Member where memberid={id}"));
-        Assert.Equal("bonus|＋5|0\npenalty|-100|1", Site.Sql($"select scorename, scoreprice, scoretype from DB_Score where memberid={id} order by scoreid"));
+        Assert.Equal("bonus|＋5|0\npenalty|-100000|1", Site.Sql($"select scorename, scoreprice, scoretype from DB_Score where memberid={id} order by scoreid"));
     }
 
     [Fact]
@@ -32,13 +33,16 @@ public class ScoreAndRankTests
     {
         Site.Sql("insert into DB_Memberank (rankid, rank, isshow, ismember) values (11, 'toggled', 1, 0), (12, 'ticked', 1, 1); insert into DB_Memberprice (rankid, productid, price) values (11, '1', 5), (12, '1', 5)");
         Site site = Site.Admin();
-        Assert.Contains("action=no&amp;rankid=11", site.Get("member_rank.aspx"));
         foreach (string action in new[] { "yess", "noo", "no", "yes" })
         {
-            site.Get("member_rank.aspx?action=" + action + "&rankid=11");
+            site.Get("member_rank.aspx");
+            site.Follow("member_rank.aspx?action=" + action + "&rankid=11&");
             Assert.Equal(action == "yess" ? "0|0" : action == "noo" ? "1|0" : action == "no" ? "1|1" : "1|0", Site.Sql("select isshow, ismember from DB_Memberank where rankid=11"));
         }
         site.Get("member_rank.aspx?action=del&rankid=11");
+        Assert.Equal("1", Site.Sql("select count(*) from DB_Memberank where rankid=11"));
+        site.Get("member_rank.aspx");
+        site.Follow("member_rank.aspx?action=del&rankid=11&");
         site.Get("member_rank.aspx");
         Assert.Equal("", site.Box("普通会员"));
         site.Click("ImageButton1", (site.Box("ticked"), "on"));

@@ -30,6 +30,11 @@ public class Site
         path = page.StartsWith("/") ? page : "/priretra/member/" + page;
         return Html = client.GetStringAsync(path).Result;
     }
+    // Follows the link on the page whose address starts with the given text, as a click on it would.
+    public string Follow(string href)
+    {
+        return Get(Regex.Match(WebUtility.HtmlDecode(Html), "href=\"?(" + Regex.Escape(href) + "[^\"> ]*)").Groups[1].Value);
+    }
     // Posts the form back as a browser would: every field with its current value, the given ones changed.
     public string Post(params (string name, string value)[] fields)
     {

@@ -20,7 +20,7 @@
 <a href="users_edit.aspx?mid=<%# Eval("memberid") %>">修改</a>
 <a href="users_address.aspx?mid=<%# Eval("memberid") %>">地址</a>
 <a href="account_log.aspx?mid=<%# Eval("memberid") %>">积分</a>
-<a href="member.aspx?mid=<%# Eval("memberid") %>&amp;action=del" onclick="return confirm('确定删除？');">删除</a>
+<a href="member.aspx?mid=<%# Eval("memberid") %>&amp;action=del&amp;token=<%# Session["Admintoken"] %>" onclick="return confirm('确定删除？');">删除</a>
 </ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>

@@ -21,7 +21,7 @@
 <asp:BoundField DataField="states" HeaderText="状态" />
 <asp:BoundField DataField="username" HeaderText="操作员" />
 <asp:BoundField DataField="auserid" HeaderText="编号" />
-<asp:HyperLinkField Text="删除" DataNavigateUrlFields="auserid" DataNavigateUrlFormatString="member_account.aspx?aid={0}&amp;action=del" />
+<asp:TemplateField><ItemTemplate><a href="member_account.aspx?aid=<%# Eval("auserid") %>&amp;action=del&amp;token=<%# Session["Admintoken"] %>">删除</a></ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>
 <p><asp:ImageButton ID="ImageButton2" runat="server" ImageUrl="../images/del.gif" AlternateText="删除所选" OnClick="ImageButton1_Click" />

@@ -18,7 +18,7 @@
 <asp:BoundField DataField="msgid" HeaderText="编号" />
 <asp:TemplateField HeaderText="操作"><ItemTemplate>
 <a href="member_msg_add.aspx?mid=<%# Eval("msgid") %>">查看回复</a>
-<a href="member_msg.aspx?mid=<%# Eval("msgid") %>&amp;action=del" onclick="return confirm('确定删除？');">删除</a>
+<a href="member_msg.aspx?mid=<%# Eval("msgid") %>&amp;action=del&amp;token=<%# Session["Admintoken"] %>" onclick="return confirm('确定删除？');">删除</a>
 </ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>

@@ -16,7 +16,7 @@
 <asp:BoundField DataField="isshow" HeaderText="显示" />
 <asp:BoundField DataField="rankid" HeaderText="编号" />
 <asp:HyperLinkField Text="修改" DataNavigateUrlFields="rankid" DataNavigateUrlFormatString="member_rank_add.aspx?rankid={0}" />
-<asp:HyperLinkField Text="删除" DataNavigateUrlFields="rankid" DataNavigateUrlFormatString="member_rank.aspx?action=del&amp;rankid={0}" />
+<asp:TemplateField><ItemTemplate><a href="member_rank.aspx?action=del&amp;rankid=<%# Eval("rankid") %>&amp;token=<%# Session["Admintoken"] %>">删除</a></ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>
 <p><asp:ImageButton ID="ImageButton1" runat="server" ImageUrl="../images/del.gif" AlternateText="删除所选" OnClick="ImageButton1_Click" /></p>

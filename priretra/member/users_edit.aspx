@@ -13,8 +13,8 @@
 <p>信用额度：<input id="xinprice" type="text" runat="server" /></p>
 <p>预存款：<asp:Label ID="price1" runat="server" /> 冻结金额：<asp:Label ID="price2" runat="server" /></p>
 <p>积分：<asp:Label ID="score1" runat="server" /> 订单占用积分：<asp:Label ID="score2" runat="server" /></p>
-<p>MSN：<asp:Label ID="msn" runat="server" /> QQ：<asp:Label ID="qq" runat="server" /></p>
-<p>电话：<asp:Label ID="tel1" runat="server" /> <asp:Label ID="tel2" runat="server" /> 手机：<asp:Label ID="phone" runat="server" /></p>
+<p>MSN：<asp:Literal ID="msn" runat="server" Mode="Encode" /> QQ：<asp:Literal ID="qq" runat="server" Mode="Encode" /></p>
+<p>电话：<asp:Literal ID="tel1" runat="server" Mode="Encode" /> <asp:Literal ID="tel2" runat="server" Mode="Encode" /> 手机：<asp:Literal ID="phone" runat="server" Mode="Encode" /></p>
 <p><asp:ImageButton ID="ImageButton1" runat="server" ImageUrl="../images/save.gif" AlternateText="保存" OnClick="ImageButton1_Click" /></p>
 </form>
 </body>
