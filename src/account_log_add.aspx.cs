@@ -43,28 +43,28 @@ public partial class priretra_member_account_log_add : System.Web.UI.Page
         {
             Bind();
             string Sql, sessql;
-            string score1 = "0";
-            string score3 = "0";
+            string newscore1 = "0";
+            string newscore3 = "0";
             string jscore = "0";
             if (add3.Value.ToString()=="1")
             {
                 jscore = "-" + kscore1.Value.ToString();
                  if (Convert.ToInt32(this.score1) - Convert.ToInt32(kscore1.Value) < 0)
                  {
-                     score1 = "0";
+                     newscore1 = "0";
                  }
                  else
                  {
-                     score1 = (Convert.ToInt32(this.score1) - Convert.ToInt32(kscore1.Value)) + "";
+                     newscore1 = (Convert.ToInt32(this.score1) - Convert.ToInt32(kscore1.Value)) + "";
                  }
 
                  if (Convert.ToInt32(this.score3) - Convert.ToInt32(kscore1.Value) < 0)
                  {
-                     score3 = "0";
+                     newscore3 = "0";
                  }
                  else
                  {
-                     score3 = (Convert.ToInt32(this.score3) - Convert.ToInt32(kscore1.Value)) + "";
+                     newscore3 = (Convert.ToInt32(this.score3) - Convert.ToInt32(kscore1.Value)) + "";
                  }
 
               
@@ -73,15 +73,15 @@ public partial class priretra_member_account_log_add : System.Web.UI.Page
             else
             {
                 jscore = "＋" + kscore1.Value.ToString();
-                score1 = (Convert.ToInt32(this.score1) + Convert.ToInt32(kscore1.Value)) + "";
-                score3 = (Convert.ToInt32(this.score3) + Convert.ToInt32(kscore1.Value)) + "";               
+                newscore1 = (Convert.ToInt32(this.score1) + Convert.ToInt32(kscore1.Value)) + "";
+                newscore3 = (Convert.ToInt32(this.score3) + Convert.ToInt32(kscore1.Value)) + "";               
 
             }
 
 
             Sql = "insert into DB_Score (memberid,scorename,scoreprice,content,updatetime,scoretype) values (" + Convert.ToInt32(Request.QueryString["mid"]) + ",'" + re.replace(scorename.Text) + "','" + jscore + "','" + re.replace(TextBox1.Text) + "','" + DateTime.Now + "'," + Convert.ToInt32(add3.Value.ToString()) + ")";
             access.DoSql(Sql);
-            sessql = "update DB_Member set score1=" + score1 + ",score3=" + score3 + " where memberid=" + Convert.ToInt32(Request.QueryString["mid"]) + "";
+            sessql = "update DB_Member set score1=" + newscore1 + ",score3=" + newscore3 + " where memberid=" + Convert.ToInt32(Request.QueryString["mid"]) + "";
             access.DoSql(sessql);
             Response.Write("<script language='javascript'>alert('调节成功！');window.location.href='account_log.aspx?mid=" + Request.QueryString["mid"].ToString() + "';</script>");
             Response.End();

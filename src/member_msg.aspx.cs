@@ -120,9 +120,9 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
 
         if (e.Row.RowType == DataControlRowType.Header || e.Row.RowType == DataControlRowType.DataRow)
         {
-            CheckBox CBClass = new CheckBox();
-            CBClass = (CheckBox)e.Row.FindControl("CheckBox1");
-            if (CBClass != null)
+            CheckBox chkitem = new CheckBox();
+            chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+            if (chkitem != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
@@ -143,11 +143,11 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
                     }
 
                     Sql = "select * from DB_Msgtype where msgtypeid=" + e.Row.Cells[3].Text.ToString() + "";
-                    DataTable td = new DataTable();
-                    td = access.GreatDs(Sql).Tables[0];
-                    if (td.Rows.Count>0)
+                    DataTable typedt = new DataTable();
+                    typedt = access.GreatDs(Sql).Tables[0];
+                    if (typedt.Rows.Count>0)
                     {
-                        e.Row.Cells[3].Text = td.Rows[0]["msgtype"].ToString();
+                        e.Row.Cells[3].Text = typedt.Rows[0]["msgtype"].ToString();
                     }
                     if (e.Row.Cells[5].Text.ToString()=="1")
                     {
@@ -163,7 +163,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
                 }
                 else if (e.Row.RowType == DataControlRowType.Header)
                 {
-                    CBClass.Attributes.Add("onclick", "SelectAll(this.checked)");
+                    chkitem.Attributes.Add("onclick", "SelectAll(this.checked)");
                 }
                 e.Row.Cells[6].Visible = false;
             }
@@ -183,7 +183,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
         }
     GridViewBind(Sql);
     }
-    protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddlCurrentPage_SelectedIndexChanged(object sender, EventArgs e)
     {
         GridView1.PageIndex = ddlCurrentPage.SelectedIndex;
         GridViewBind("");
@@ -194,8 +194,8 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
         {
 
-            CheckBox rsid = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
-            if (rsid.Checked == true)
+            CheckBox chkitem = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
+            if (chkitem.Checked)
             {
                 string Sql = "DELETE FROM DB_Msg where msgid=" + GridView1.DataKeys[i].Value + "";
                 access.DoSql(Sql);

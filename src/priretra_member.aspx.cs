@@ -119,9 +119,9 @@ public partial class priretra_member : System.Web.UI.Page
         switch (e.Row.RowType)
         {
             case DataControlRowType.DataRow:
-                CheckBox radio = new CheckBox();
-                radio = (CheckBox)e.Row.FindControl("CheckBox1");
-                if (radio != null)
+                CheckBox chkitem = new CheckBox();
+                chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+                if (chkitem != null)
                 {
                     e.Row.Cells[1].Width = 180;
                     e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=\"" + e.Row.Style["BACKGROUND-COLOR"] + "\"");
@@ -130,11 +130,11 @@ public partial class priretra_member : System.Web.UI.Page
                 }
                 break;
             case DataControlRowType.Header:
-                CheckBox checkbox11 = new CheckBox();
-                checkbox11 = (CheckBox)e.Row.FindControl("CheckBox1");
-                if (checkbox11 != null)
+                CheckBox chkall = new CheckBox();
+                chkall = (CheckBox)e.Row.FindControl("CheckBox1");
+                if (chkall != null)
                 {
-                    checkbox11.Attributes.Add("onclick", "SelectAll(this.checked)");
+                    chkall.Attributes.Add("onclick", "SelectAll(this.checked)");
                     e.Row.Cells[5].Visible = false;
                 }
                 break;
@@ -162,7 +162,7 @@ public partial class priretra_member : System.Web.UI.Page
         }
         GridViewBind(sqlsort);
     }
-    protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddlCurrentPage_SelectedIndexChanged(object sender, EventArgs e)
     {
         GridView1.PageIndex = ddlCurrentPage.SelectedIndex;
         GridViewBind("");
@@ -172,8 +172,8 @@ public partial class priretra_member : System.Web.UI.Page
         string sqlstr;
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
         {
-            CheckBox userCheck = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
-            if (userCheck.Checked)
+            CheckBox chkitem = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
+            if (chkitem.Checked)
             {
                 sqlstr = "DELETE FROM DB_Member where memberid=" + GridView1.DataKeys[i].Value + "";
                 access.DoSql(sqlstr);

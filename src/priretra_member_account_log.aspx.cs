@@ -76,9 +76,9 @@ public partial class priretra_member_account_log : System.Web.UI.Page
         switch (e.Row.RowType)
         {
             case DataControlRowType.DataRow:
-                CheckBox radio = new CheckBox();
-                radio = (CheckBox)e.Row.FindControl("CheckBox1");
-                if (radio != null)
+                CheckBox chkitem = new CheckBox();
+                chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+                if (chkitem != null)
                 {
                     e.Row.Cells[1].Width = 180;
                     e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=\"" + e.Row.Style["BACKGROUND-COLOR"] + "\"");
@@ -86,11 +86,11 @@ public partial class priretra_member_account_log : System.Web.UI.Page
                 }
                 break;
             case DataControlRowType.Header:
-                CheckBox checkbox11 = new CheckBox();
-                checkbox11 = (CheckBox)e.Row.FindControl("CheckBox1");
-                if (checkbox11 != null)
+                CheckBox chkall = new CheckBox();
+                chkall = (CheckBox)e.Row.FindControl("CheckBox1");
+                if (chkall != null)
                 {
-                    checkbox11.Attributes.Add("onclick", "SelectAll(this.checked)");
+                    chkall.Attributes.Add("onclick", "SelectAll(this.checked)");
                 }
                 break;
         }
@@ -101,7 +101,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
         sqlsort = "select * from DB_Score where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
         GridViewBind(sqlsort);
     }
-    protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddlCurrentPage_SelectedIndexChanged(object sender, EventArgs e)
     {
         GridView1.PageIndex = ddlCurrentPage.SelectedIndex;
         GridViewBind("");

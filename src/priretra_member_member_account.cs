@@ -217,7 +217,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
         }
         GridViewBind(strSql);
     }
-    protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddlCurrentPage_SelectedIndexChanged(object sender, EventArgs e)
     {
         GridView1.PageIndex = ddlCurrentPage.SelectedIndex;
         GridViewBind("");
@@ -226,8 +226,8 @@ public partial class priretra_member_member_account : System.Web.UI.Page
     {
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
         {
-            CheckBox ccb = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
-            if (ccb.Checked)
+            CheckBox chkitem = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
+            if (chkitem.Checked)
             {
                 string sql;
                 sql = "DELETE FROM DB_accountuser where auserid=" + GridView1.DataKeys[i].Value + "";

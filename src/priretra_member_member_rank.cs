@@ -113,8 +113,8 @@ public partial class priretra_member_member_rank : System.Web.UI.Page
     {
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
         {
-            CheckBox ccb = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
-            if (ccb.Checked)
+            CheckBox chkitem = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
+            if (chkitem.Checked)
             {
                 string sql;
                 sql = "DELETE FROM DB_memberank where rankid=" + GridView1.DataKeys[i].Value + "";

@@ -48,20 +48,20 @@ public partial class priretra_member_msg_type : System.Web.UI.Page
         {
             if (fields[i].ToString() != "")
             {
-                AddPicture(fields[i]);
+                AddMsgType(fields[i]);
             }
         }
         Response.Write("<script language='javascript'>alert('更新成功');window.location.href='msg_type.aspx';</script>");
         Response.End();
     }
-    private void AddPicture(string str)
+    private void AddMsgType(string str)
     {
         string sqlstr = "insert into DB_Msgtype(msgtype) values('" + str.ToString().Replace("'", "''") + "')";
         access.DoSql(sqlstr);
     }
     private void upcontent()
     {
-        string Sqlstr;
+        string updatesql;
         string sqlStr = "select * from DB_Msgtype order by msgtypeid asc";
         DataTable mydt = new DataTable();
         mydt = access.GreatDs(sqlStr).Tables[0];
@@ -69,8 +69,8 @@ public partial class priretra_member_msg_type : System.Web.UI.Page
         {
             foreach (DataRow dr in mydt.Rows)
             {
-                Sqlstr = "update [DB_Msgtype] set [msgtype]='" + (Request.Form["content_" + dr["msgtypeid"].ToString() + ""] ?? "").Replace("'", "''") + "' where msgtypeid=" + dr["msgtypeid"].ToString() + "";
-                access.DoSql(Sqlstr);
+                updatesql = "update [DB_Msgtype] set [msgtype]='" + (Request.Form["content_" + dr["msgtypeid"].ToString() + ""] ?? "").Replace("'", "''") + "' where msgtypeid=" + dr["msgtypeid"].ToString() + "";
+                access.DoSql(updatesql);
             }
         }
     }

@@ -46,7 +46,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
                 string[] tt = time.Split('-');
                 birthdayYear.SelectedValue = tt[0].ToString();
                 birthdayMonth.SelectedValue = tt[1].ToString().Trim();
-                birthday3.SelectedValue = tt[2].ToString().Trim();
+                birthdayDay.SelectedValue = tt[2].ToString().Trim();
             }
             xinprice.Value = dt.Rows[0]["xinprice"].ToString();
             price1.Text = dt.Rows[0]["price1"].ToString();
@@ -84,7 +84,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
         }
         for (int z = 1; z < 32; z++)
         {
-            birthday3.Items.Add(new ListItem(z.ToString(), z.ToString()));
+            birthdayDay.Items.Add(new ListItem(z.ToString(), z.ToString()));
         }
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
@@ -94,7 +94,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
         int rankValue;
         int.TryParse(rankid.SelectedValue, out rankValue);
         string sql;
-        sql = "update DB_Member set sex='" + re.replace(sex.SelectedValue) + "',membername='" + re.replace(membername.Value) + "',birthday='" + (birthdayYear.SelectedValue == "" ? "" : re.replace(birthdayYear.SelectedValue) + "-" + re.replace(birthdayMonth.SelectedValue) + "-" + re.replace(birthday3.SelectedValue)) + "',email='" + re.replace(email.Value) + "',xinprice='" + re.replace(xinprice.Value) + "',rankid=" + rankValue + " where memberid=" + mid + "";
+        sql = "update DB_Member set sex='" + re.replace(sex.SelectedValue) + "',membername='" + re.replace(membername.Value) + "',birthday='" + (birthdayYear.SelectedValue == "" ? "" : re.replace(birthdayYear.SelectedValue) + "-" + re.replace(birthdayMonth.SelectedValue) + "-" + re.replace(birthdayDay.SelectedValue)) + "',email='" + re.replace(email.Value) + "',xinprice='" + re.replace(xinprice.Value) + "',rankid=" + rankValue + " where memberid=" + mid + "";
         access.DoSql(sql);
         Response.Write("<script language='javascript'>alert('修改成功！');window.location.href='member.aspx';</script>");
         Response.End();

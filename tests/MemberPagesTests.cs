@@ -35,7 +35,7 @@ public class MemberPagesTests
         Assert.Contains("selected=\"selected\" value=\"1990\"", html);
         Assert.Contains("selected=\"selected\" value=\"5\"", html);
         Assert.Contains("selected=\"selected\" value=\"3\"", html);
-        site.Click("ImageButton1", ("email", "changed@shop.test"), ("rankid", "10"), ("birthdayYear", "1985"), ("birthdayMonth", "12"), ("birthday3", "31"));
+        site.Click("ImageButton1", ("email", "changed@shop.test"), ("rankid", "10"), ("birthdayYear", "1985"), ("birthdayMonth", "12"), ("birthdayDay", "31"));
         Assert.Equal("changed@shop.test|10|1985-12-31", Site.Sql($"select email, rankid, birthday from DB_Member where memberid={id}"));
         Site.Sql($"update DB_Member set birthday='' where memberid={id}");
         site.Get("users_edit.aspx?mid=" + id);

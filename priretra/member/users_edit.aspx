@@ -8,7 +8,7 @@
 <p>邮件地址：<input id="email" type="text" runat="server" /></p>
 <p>真实姓名：<input id="membername" type="text" runat="server" /></p>
 <p>性别：<asp:DropDownList ID="sex" runat="server"><asp:ListItem Value="男">男</asp:ListItem><asp:ListItem Value="女">女</asp:ListItem></asp:DropDownList></p>
-<p>生日：<asp:DropDownList ID="birthdayYear" runat="server" />年<asp:DropDownList ID="birthdayMonth" runat="server" />月<asp:DropDownList ID="birthday3" runat="server" />日</p>
+<p>生日：<asp:DropDownList ID="birthdayYear" runat="server" />年<asp:DropDownList ID="birthdayMonth" runat="server" />月<asp:DropDownList ID="birthdayDay" runat="server" />日</p>
 <p>会员等级：<asp:DropDownList ID="rankid" runat="server" /></p>
 <p>信用额度：<input id="xinprice" type="text" runat="server" /></p>
 <p>预存款：<asp:Label ID="price1" runat="server" /> 冻结金额：<asp:Label ID="price2" runat="server" /></p>
