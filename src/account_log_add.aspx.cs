@@ -30,8 +30,7 @@ public partial class priretra_member_account_log_add : System.Web.UI.Page
     private void Bind()
     {
         string Sql = "select score1,score3 from DB_Member where memberid=" + Convert.ToInt32(Request.QueryString["mid"]) + "";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(Sql).Tables[0];
+        DataTable dt = access.GreatDs(Sql).Tables[0];
         score1 = dt.Rows[0]["score1"].ToString();
         score3 = dt.Rows[0]["score3"].ToString();
 

@@ -27,8 +27,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
     private void Bind()
     {
         string Sql = "select * from DB_Msgtype";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(Sql).Tables[0];
+        DataTable dt = access.GreatDs(Sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow rw in dt.Rows)
@@ -66,8 +65,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
         }        
         
         
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(Sql).Tables[0];
+        DataTable dt = access.GreatDs(Sql).Tables[0];
         GridView1.DataSource = dt.DefaultView;
         GridView1.DataBind();
 
@@ -120,8 +118,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
 
         if (e.Row.RowType == DataControlRowType.Header || e.Row.RowType == DataControlRowType.DataRow)
         {
-            CheckBox chkitem = new CheckBox();
-            chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
             if (chkitem != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
@@ -134,8 +131,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
                     else
                     {
                     Sql = "select * from DB_Member where memberid=" + e.Row.Cells[1].Text.ToString() + "";
-                    DataTable dt = new DataTable();
-                    dt = access.GreatDs(Sql).Tables[0];
+                    DataTable dt = access.GreatDs(Sql).Tables[0];
                     if (dt.Rows.Count>0)
                     {
                         e.Row.Cells[1].Text = Server.HtmlEncode(dt.Rows[0]["memberlogin"].ToString());
@@ -143,8 +139,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
                     }
 
                     Sql = "select * from DB_Msgtype where msgtypeid=" + e.Row.Cells[3].Text.ToString() + "";
-                    DataTable typedt = new DataTable();
-                    typedt = access.GreatDs(Sql).Tables[0];
+                    DataTable typedt = access.GreatDs(Sql).Tables[0];
                     if (typedt.Rows.Count>0)
                     {
                         e.Row.Cells[3].Text = typedt.Rows[0]["msgtype"].ToString();

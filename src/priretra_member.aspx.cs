@@ -26,8 +26,7 @@ public partial class priretra_member : System.Web.UI.Page
     private void Bind()
     {
         string sqlstr = "select * from DB_Memberank";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlstr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlstr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
             foreach (DataRow dr in mydt.Rows)
@@ -80,8 +79,7 @@ public partial class priretra_member : System.Web.UI.Page
         {
             sqlStr += " and memberlogin='" + memberlogin.Value.ToString().Replace("'", "''") + "' ";
         }
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlStr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlStr).Tables[0];
         GridView1.DataSource = mydt.DefaultView;
         GridView1.DataBind();
         LblCurrentIndex.Text = "当前第 " + (GridView1.PageIndex + 1).ToString() + "页";
@@ -119,8 +117,7 @@ public partial class priretra_member : System.Web.UI.Page
         switch (e.Row.RowType)
         {
             case DataControlRowType.DataRow:
-                CheckBox chkitem = new CheckBox();
-                chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+                CheckBox chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
                 if (chkitem != null)
                 {
                     e.Row.Cells[1].Width = 180;
@@ -130,8 +127,7 @@ public partial class priretra_member : System.Web.UI.Page
                 }
                 break;
             case DataControlRowType.Header:
-                CheckBox chkall = new CheckBox();
-                chkall = (CheckBox)e.Row.FindControl("CheckBox1");
+                CheckBox chkall = (CheckBox)e.Row.FindControl("CheckBox1");
                 if (chkall != null)
                 {
                     chkall.Attributes.Add("onclick", "SelectAll(this.checked)");

@@ -29,8 +29,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
     {
         string sqlstr;
         sqlstr = "select memberlogin,score1,score2,score3 from DB_Member where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlstr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlstr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
             total.Text = "<font color='#666666'><strong>当前会员：</strong>" + Server.HtmlEncode(mydt.Rows[0]["memberlogin"].ToString()) + " <strong>总积分：</strong>" + mydt.Rows[0]["score1"].ToString() + "点 <strong>未完成订单占用：</strong>" + mydt.Rows[0]["score2"].ToString() + "点 <strong>有效使用积分：</strong>" + mydt.Rows[0]["score3"].ToString() + " 点</font>";
@@ -40,8 +39,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
     private void GridViewBind(string Sqlsort)
     {
         string sqlStr = "select * from DB_Score where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlStr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlStr).Tables[0];
         GridView1.DataSource = mydt.DefaultView;
         GridView1.DataBind();
         LblCurrentIndex.Text = "当前第 " + (GridView1.PageIndex + 1).ToString() + "页";
@@ -76,8 +74,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
         switch (e.Row.RowType)
         {
             case DataControlRowType.DataRow:
-                CheckBox chkitem = new CheckBox();
-                chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+                CheckBox chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
                 if (chkitem != null)
                 {
                     e.Row.Cells[1].Width = 180;
@@ -86,8 +83,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
                 }
                 break;
             case DataControlRowType.Header:
-                CheckBox chkall = new CheckBox();
-                chkall = (CheckBox)e.Row.FindControl("CheckBox1");
+                CheckBox chkall = (CheckBox)e.Row.FindControl("CheckBox1");
                 if (chkall != null)
                 {
                     chkall.Attributes.Add("onclick", "SelectAll(this.checked)");

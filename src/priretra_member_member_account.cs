@@ -27,8 +27,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
     private void Bind()
     {
         string sj = "select * from DB_Pay where flag=1";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sj).Tables[0];
+        DataTable dt = access.GreatDs(sj).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)
@@ -56,8 +55,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
         if (memberlogin.Value.ToString() != "")
         {
             string sj = "select * from DB_member where memberlogin='" + re.replace(memberlogin.Value.ToString()) + "'";
-            DataTable dt = new DataTable();
-            dt = access.GreatDs(sj).Tables[0];
+            DataTable dt = access.GreatDs(sj).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 sql = sql + " and memberid=" + dt.Rows[0]["memberid"].ToString() + " ";
@@ -79,8 +77,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
             int.TryParse(payment.Text.ToString(), out payValue);
             sql = sql + " and pay=" + payValue + " ";
         }
-		DataTable dt1 = new DataTable();
-        dt1 = access.GreatDs(sql).Tables[0];
+		DataTable dt1 = access.GreatDs(sql).Tables[0];
         GridView1.DataSource = dt1.DefaultView;
         GridView1.DataBind();
         LblCurrentIndex.Text = "当前第 " + (GridView1.PageIndex + 1).ToString() + "页";
@@ -129,8 +126,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
     {
         if (e.Row.RowType == DataControlRowType.Header | e.Row.RowType == DataControlRowType.DataRow)
         {
-            CheckBox chkitem = new CheckBox();
-            chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
             if (chkitem != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
@@ -142,8 +138,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
                     else
                     {
                         string sj = "select * from DB_Member where memberid=" + e.Row.Cells[1].Text.ToString() + "";
-                        DataTable dt = new DataTable();
-                        dt = access.GreatDs(sj).Tables[0];
+                        DataTable dt = access.GreatDs(sj).Tables[0];
                         if (dt.Rows.Count > 0)
                         {
                             e.Row.Cells[1].Text = "<a href=member_account_add.aspx?aid=" + e.Row.Cells[8].Text + ">" + Server.HtmlEncode(dt.Rows[0]["memberlogin"].ToString()) + "</a>";
@@ -192,8 +187,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
         if (memberlogin.Value.ToString() != "")
         {
             sj1 = "select * from DB_member where memberlogin='" + re.replace(memberlogin.Value.ToString()) + "'";
-            DataTable dt = new DataTable();
-            dt = access.GreatDs(sj1).Tables[0];
+            DataTable dt = access.GreatDs(sj1).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 strSql = strSql + " and memberid=" + dt.Rows[0]["memberid"].ToString() + " ";

@@ -28,13 +28,11 @@ public partial class priretra_member_member_account_add : System.Web.UI.Page
     private void upbind()
     {
         string sqlstr = "select * from DB_accountuser where auserid=" + int.Parse(Request.QueryString["aid"]) + "";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlstr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlstr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
             sqlstr = "select * from DB_Member where memberid=" + mydt.Rows[0]["memberid"].ToString() + "";
-            DataTable mydt2 = new DataTable();
-            mydt2 = access.GreatDs(sqlstr).Tables[0];
+            DataTable mydt2 = access.GreatDs(sqlstr).Tables[0];
             if (mydt2.Rows.Count > 0)
             {
                 memberlogin.Value = mydt2.Rows[0]["email"].ToString();
@@ -50,8 +48,7 @@ public partial class priretra_member_member_account_add : System.Web.UI.Page
     private void Bind()
     {
         string sqlstr = "select * from DB_Pay where flag=1";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlstr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlstr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
             foreach (DataRow dr in mydt.Rows)
@@ -69,8 +66,7 @@ public partial class priretra_member_member_account_add : System.Web.UI.Page
             Response.End();
         }
         string sqlstr = "select * from DB_Member where email='" + re.replace(memberlogin.Value) + "'";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlstr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlstr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
             if (Request.QueryString["aid"] != null)

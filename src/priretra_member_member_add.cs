@@ -24,8 +24,7 @@ public partial class priretra_member_member_add : System.Web.UI.Page
     private void Bind()
     {
         string sj = "select * from DB_Memberank";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sj).Tables[0];
+        DataTable dt = access.GreatDs(sj).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)
@@ -55,8 +54,7 @@ public partial class priretra_member_member_add : System.Web.UI.Page
             Response.End();
         }
         string sql = "select * from DB_Member where memberlogin='"+re.replace(memberlogin.Value)+"'";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
                 Response.Write("<script language='javascript'>alert('对不起，该会员名称已存在，请用别的会员名称！');window.location.href='member_add.aspx';</script>");

@@ -68,8 +68,7 @@ public partial class priretra_member_member_rank : System.Web.UI.Page
         if (e.Row.RowType == DataControlRowType.Header || e.Row.RowType == DataControlRowType.DataRow)
         {
             e.Row.Cells[0].Width = 5;
-            CheckBox chkitem = new CheckBox();
-            chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox chkitem = (CheckBox)e.Row.FindControl("CheckBox1");
             if (chkitem != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)

@@ -30,8 +30,7 @@ public partial class priretra_member_member_rank_add : System.Web.UI.Page
             int rid;
             int.TryParse(Request.QueryString["rankid"], out rid);
             string sj = "select * from DB_memberank where rankid=" + rid + "";
-            DataTable dt = new DataTable();
-            dt = access.GreatDs(sj).Tables[0];
+            DataTable dt = access.GreatDs(sj).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 rank.Value = dt.Rows[0]["rank"].ToString();
@@ -66,8 +65,7 @@ public partial class priretra_member_member_rank_add : System.Web.UI.Page
             strSql = "insert into DB_memberank (rankid,rank,score1,score2,isshow,ismember,score3) values (" + maxid.ToString() + ",'" + re.replace(rank.Value) + "'," + ToNumber(score1.Value) + "," + ToNumber(score2.Value) + "," + isshow.Checked + "," + ismember.Checked + "," + ToNumber(score3.Value) + ")";
             access.DoSql(strSql);
             sj = "select proid,proprice1 from DB_Shoppro";
-            DataTable dt = new DataTable();
-            dt = access.GreatDs(sj).Tables[0];
+            DataTable dt = access.GreatDs(sj).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 foreach (DataRow dr in dt.Rows)

@@ -63,8 +63,7 @@ public partial class priretra_member_msg_type : System.Web.UI.Page
     {
         string updatesql;
         string sqlStr = "select * from DB_Msgtype order by msgtypeid asc";
-        DataTable mydt = new DataTable();
-        mydt = access.GreatDs(sqlStr).Tables[0];
+        DataTable mydt = access.GreatDs(sqlStr).Tables[0];
         if (mydt.Rows.Count > 0)
         {
             foreach (DataRow dr in mydt.Rows)

@@ -31,8 +31,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
         int mid;
         int.TryParse(Request.QueryString["mid"], out mid);
         string sql = "select * from DB_Member where memberid=" + mid + "";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             memberlogin.Value = dt.Rows[0]["memberlogin"].ToString();
@@ -63,8 +62,7 @@ public partial class priretra_member_users_edit : System.Web.UI.Page
     private void Bind()
     {
         string sj = "select * from DB_Memberank";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sj).Tables[0];
+        DataTable dt = access.GreatDs(sj).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)
