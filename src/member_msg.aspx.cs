@@ -166,8 +166,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string Sql = "";
-        Sql = "select * from DB_Msg where 1=1 ";
+        string Sql = "select * from DB_Msg where 1=1 ";
         if (msg_type.SelectedValue.ToString() != "0")
         {
             Sql = Sql + " and msgtypeid=" + msg_type.SelectedValue.ToString() + " ";

@@ -138,8 +138,7 @@ public partial class priretra_member : System.Web.UI.Page
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string sqlsort = "";
-        sqlsort = "select * from DB_Member where 1=1";
+        string sqlsort = "select * from DB_Member where 1=1";
         if (rankid.SelectedValue.ToString() != "0")
         {
             sqlsort += " and rankid=" + int.Parse(rankid.SelectedValue.ToString()) + " ";

@@ -93,8 +93,7 @@ public partial class priretra_member_account_log : System.Web.UI.Page
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string sqlsort = "";
-        sqlsort = "select * from DB_Score where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
+        string sqlsort = "select * from DB_Score where memberid=" + int.Parse(Request.QueryString["mid"].ToString()) + "";
         GridViewBind(sqlsort);
     }
     protected void ddlCurrentPage_SelectedIndexChanged(object sender, EventArgs e)

@@ -148,7 +148,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
                     DataTable dt1 = access.GreatDs(sj1).Tables[0];
                     if (dt1.Rows.Count > 0)
                     {
-                        e.Row.Cells[5].Text = "" + dt1.Rows[0]["payname"].ToString() + "";
+                        e.Row.Cells[5].Text = dt1.Rows[0]["payname"].ToString();
                     }
                     if (e.Row.Cells[6].Text.ToString() == "1")
                     {
@@ -181,9 +181,8 @@ public partial class priretra_member_member_account : System.Web.UI.Page
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string strSql = "";
         string sj1;
-        strSql = "select * from DB_Accountuser where 1=1";
+        string strSql = "select * from DB_Accountuser where 1=1";
         if (memberlogin.Value.ToString() != "")
         {
             sj1 = "select * from DB_member where memberlogin='" + re.replace(memberlogin.Value.ToString()) + "'";

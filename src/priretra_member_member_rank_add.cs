@@ -51,8 +51,7 @@ public partial class priretra_member_member_rank_add : System.Web.UI.Page
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         string strSql,sj;
-        string maxid = "0";
-        maxid = re.maxid("", "Db_Memberank", "rankid");
+        string maxid = re.maxid("", "Db_Memberank", "rankid");
         if (Request.QueryString["rankid"] != null)
         {
             int rid;
