@@ -183,7 +183,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
         GridViewBind("");
 
     }
-    protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
+    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
         {
@@ -198,7 +198,7 @@ public partial class priretra_member_member_msg : System.Web.UI.Page
         Response.Write("<script language=javascript>window.location.href='member_msg.aspx';</script>");
         Response.End();
     }
-    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
+    protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         GridViewBind("");
     }

@@ -162,7 +162,7 @@ public partial class priretra_member : System.Web.UI.Page
         GridView1.PageIndex = ddlCurrentPage.SelectedIndex;
         GridViewBind("");
     }
-    protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
+    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
         string sqlstr;
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
@@ -191,7 +191,7 @@ public partial class priretra_member : System.Web.UI.Page
         Response.Write("<script language=javascript>window.location.href='member.aspx';</script>");
         Response.End();
     }
-    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
+    protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         GridViewBind("");
     }

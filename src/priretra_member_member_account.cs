@@ -215,7 +215,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
         GridView1.PageIndex = ddlCurrentPage.SelectedIndex;
         GridViewBind("");
     }
-    protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
+    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
         for (int i = 0; i <= GridView1.Rows.Count - 1; i++)
         {
@@ -230,7 +230,7 @@ public partial class priretra_member_member_account : System.Web.UI.Page
         Response.Write("<script language=javascript>window.location.href='member_account.aspx';</script>");
         Response.End();
     }
-    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
+    protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         GridViewBind("");
     }

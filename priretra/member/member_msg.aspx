@@ -6,7 +6,7 @@
 <form id="form1" runat="server">
 <p>类型：<asp:DropDownList ID="msg_type" runat="server"><asp:ListItem Value="0">全部类型</asp:ListItem></asp:DropDownList>
 标题：<input id="keyname" type="text" runat="server" />
-<asp:ImageButton ID="ImageButton1" runat="server" ImageUrl="../images/search.gif" AlternateText="搜索" OnClick="ImageButton2_Click" /></p>
+<asp:ImageButton ID="ImageButton1" runat="server" ImageUrl="../images/search.gif" AlternateText="搜索" OnClick="ImageButton1_Click" /></p>
 <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" DataKeyNames="msgid" AllowPaging="true" AllowSorting="true" PagerSettings-Visible="false" OnRowDataBound="GridView1_RowDataBound" OnSorting="GridView1_Sorting">
 <Columns>
 <asp:TemplateField><HeaderTemplate><asp:CheckBox ID="CheckBox1" runat="server" /></HeaderTemplate><ItemTemplate><asp:CheckBox ID="CheckBox1" runat="server" /></ItemTemplate></asp:TemplateField>
@@ -22,7 +22,7 @@
 </ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>
-<p><asp:ImageButton ID="ImageButton2" runat="server" ImageUrl="../images/del.gif" AlternateText="删除所选" OnClick="ImageButton1_Click" />
+<p><asp:ImageButton ID="ImageButton2" runat="server" ImageUrl="../images/del.gif" AlternateText="删除所选" OnClick="ImageButton2_Click" />
 <asp:Label ID="LblCurrentIndex" runat="server" /> <asp:Label ID="LblPageCount" runat="server" /> <asp:Label ID="LblRecordCount" runat="server" />
 <asp:LinkButton ID="btnFirst" runat="server" OnClick="PagerButtonClick">首页</asp:LinkButton>
 <asp:LinkButton ID="btnPrev" runat="server" OnClick="PagerButtonClick">上一页</asp:LinkButton>
